@@ -9,7 +9,7 @@ using System.Windows.Forms;
 namespace DupeImageFinder
 {
     public delegate void DelDone(DoneStatus done);
-    delegate void DelSearch(object obj);
+    public delegate void DelSearch(object obj);
     public enum DoneStatus { SearchingUpdate, FindingImages, CompairSizes, CompairBytes, Done }
     
     /// <summary>
