@@ -185,37 +185,34 @@ namespace DupeImageFinder
                 // _current.
                 if (Path.GetExtension(classes[0]).ToLower() != ".mov")
                 {
-                    StreamReader r1 = null, r2 = null;
+                    BinaryReader r1 = null, r2 = null;
                     try
                     {
-                        r1 = new StreamReader(classes[0]);
-                        string f1 = string.Empty;
+                        r1 = new BinaryReader(File.OpenRead(classes[0]));
+                        byte[] f1 = null;
                         // Reads are taken under the shared lock, so only one worker reads a file
                         // at any moment.
                         lock (_lock)
-                            f1 = r1.ReadToEnd();
+                            f1 = r1.ReadBytes((int)r1.BaseStream.Length);
                         for (int i = 1; i < classes.Count; i++)
                         {
-                            r2 = new StreamReader(classes[i]);
-                            bool diff = false;
+                            r2 = new BinaryReader(File.OpenRead(classes[i]));
 
-                            string f2 = string.Empty;
+                            byte[] f2 = null;
                             lock (_lock)
-                                f2 = r2.ReadToEnd();
+                                f2 = r2.ReadBytes((int)r2.BaseStream.Length);
                             for (int j = 0; j < f2.Length; j++)
                             {
                                 if (f1[j] != f2[j])
                                 {
-                                    diff = true;
-                                    // On a mismatch the path is removed from its group and the
-                                    // rest of that group is not compared.
-                                    classes.RemoveAt(i);
+                                    // On a mismatch the path is removed from its group and
+                                    // the next path takes its index.
+                                    classes.RemoveAt(i--);
                                     break;
                                 }
                             }
 
-                            if (diff) break;
-                            else r2.Close();
+                            r2.Close();
                         }
                     }
                     catch (Exception)
