@@ -105,6 +105,7 @@ namespace DupeImageFinder
         /// </summary>
         private void AsynSearch(object obj)
         {
+            if (Done != null) Done(DoneStatus.SearchingUpdate);
             SearchDir((string)obj);
             if (Done != null) Done(DoneStatus.FindingImages);
             CheckSizes();

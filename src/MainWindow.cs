@@ -41,7 +41,8 @@ namespace DupeImageFinder
             switch (done)
             {
                 case DoneStatus.Done:
-
+                    // The refresh loop stops at its next turn, before it writes over the end screen.
+                    updateTextThread = null;
                     PopUpEndMenu();
                     break;
                 case DoneStatus.SearchingUpdate:
@@ -56,16 +57,24 @@ namespace DupeImageFinder
         }
 
         /// <summary>
-        /// Refreshes the status text every 500 ms and never returns.
+        /// Refreshes the status text on the UI thread every 500 ms until the search is done.
         /// </summary>
         private void UpdateText()
         {
-            while (true)
+            try
             {
-                stats.Text = "Searching for duplicate images within " + searchingPath;
-                stats.Text += "\n\nTotal Images Found: " + image.Count;
-                Thread.Sleep(500);
+                while (updateTextThread != null)
+                {
+                    Invoke(new MethodInvoker(delegate
+                    {
+                        if (updateTextThread == null) return;
+                        stats.Text = "Searching for duplicate images within " + searchingPath;
+                        stats.Text += "\n\nTotal Images Found: " + image.Count;
+                    }));
+                    Thread.Sleep(500);
+                }
             }
+            catch (Exception) { }
         }
 
         private void InitiatePopUpMenu()
@@ -87,7 +96,7 @@ namespace DupeImageFinder
             menus.Text = "Select Folder";
             progTxt.Text = "Select a root path to search for duplicates";
 
-            // Attached once, so each click on the link opens the folder picker.
+            // Attached until a search ends with duplicates, when the link opens the review list.
             menus.Click += selectRootFolder;
         }
 
@@ -150,8 +159,8 @@ namespace DupeImageFinder
         {
             MenuPositions();
 
-            // The file count is moved into stats, which is centred in the window below.
-            stats.Text = filestxt.Text;
+            // The count is shown in stats, which is centred in the window below.
+            stats.Text = "Total Images Found: " + image.Count;
             filestxt.Text = null;
             menus.Visible = false;
             progTxt.Visible = false;
@@ -170,12 +179,15 @@ namespace DupeImageFinder
                 deleteAll.Text = "Review images and remove duplicate/unwanted images";
                 deleteAll.Visible = true;
                 deleteAll.Left = ClientSize.Width / 2 - deleteAll.Width / 2;
+                // The count takes the unused NoDupes row, so deleteAll does not cover it.
+                stats.Top = NoDupes.Top;
 
                 menus.Text = "Review Images";
                 menus.Visible = true;
                 progTxt.Text = "To check for duplicate images reviewing is important";
 
-                // The review handler is added only when duplicates exist.
+                // The review handler takes the folder picker's place only when duplicates exist.
+                menus.Click -= selectRootFolder;
                 menus.Click += Menus_Click;
             }
         }
@@ -184,10 +196,9 @@ namespace DupeImageFinder
         {
             MenuPositions();
             menus.Visible = false;
-            // The handler removes itself, so one click opens only one review list.
-            menus.Click -= Menus_Click;
             dupeList = new DupeImagesList(ClientSize);
-            // When the review list calls back, the link is shown again.
+            // The link stays hidden while the review list is open, so only one is open at a time;
+            // when the list calls back, the link is shown again.
             dupeList.Check = (obj) => { menus.Visible = true; };
             dupeList.Show(this);
         }
