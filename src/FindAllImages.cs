@@ -197,27 +197,42 @@ namespace DupeImageFinder
                             f1 = r1.ReadBytes((int)r1.BaseStream.Length);
                         for (int i = 1; i < classes.Count; i++)
                         {
-                            r2 = new BinaryReader(File.OpenRead(classes[i]));
-
-                            byte[] f2 = null;
-                            lock (_lock)
-                                f2 = r2.ReadBytes((int)r2.BaseStream.Length);
-                            for (int j = 0; j < f2.Length; j++)
+                            try
                             {
-                                if (f1[j] != f2[j])
-                                {
-                                    // On a mismatch the path is removed from its group and
-                                    // the next path takes its index.
-                                    classes.RemoveAt(i--);
-                                    break;
-                                }
-                            }
+                                r2 = new BinaryReader(File.OpenRead(classes[i]));
 
-                            r2.Close();
+                                byte[] f2 = null;
+                                lock (_lock)
+                                    f2 = r2.ReadBytes((int)r2.BaseStream.Length);
+                                for (int j = 0; j < f2.Length; j++)
+                                {
+                                    if (f1[j] != f2[j])
+                                    {
+                                        // On a mismatch the path is removed from its group and
+                                        // the next path takes its index.
+                                        classes.RemoveAt(i--);
+                                        break;
+                                    }
+                                }
+
+                                r2.Close();
+                            }
+                            catch (Exception)
+                            {
+                                // A path that cannot be read or compared is removed like a
+                                // mismatch, and the rest of the group is still compared.
+                                if (r2 != null)
+                                    r2.Close();
+                                classes.RemoveAt(i--);
+                            }
                         }
                     }
                     catch (Exception)
-                    { }
+                    {
+                        // Without its reference the group cannot be shown to hold duplicates, so
+                        // ClearUp drops it.
+                        classes.Clear();
+                    }
                     finally
                     {
                         if (r1 != null)

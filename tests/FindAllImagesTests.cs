@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text;
 using Xunit;
@@ -48,8 +49,16 @@ namespace DupeImageFinder.Tests
                 string copy1 = folder.Write("sub/copy1", new byte[] { 9, 9, 9, 9, 9 });
                 string copy2 = folder.Write("sub/copy2", new byte[] { 9, 9, 9, 9, 9 });
                 folder.Write("other", new byte[] { 9, 9, 9, 9, 8 });
+                // A path that cannot be read is no duplicate, and a group whose reference cannot
+                // be read is not shown.
+                string locked = folder.Write("locked", new byte[] { 9, 9, 9, 9, 9 });
+                string lockedReference = folder.Write("sub2/reference", new byte[] { 7, 7, 7 });
+                folder.Write("copy", new byte[] { 7, 7, 7 });
 
-                List<string>[] groups = Search(folder.Root);
+                List<string>[] groups;
+                using (File.Open(locked, FileMode.Open, FileAccess.Read, FileShare.None))
+                using (File.Open(lockedReference, FileMode.Open, FileAccess.Read, FileShare.None))
+                    groups = Search(folder.Root);
 
                 Assert.Equal(new[] { copy1, copy2 }, Assert.Single(groups));
             }
