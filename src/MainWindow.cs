@@ -69,7 +69,7 @@ namespace DupeImageFinder
                     {
                         if (updateTextThread == null) return;
                         stats.Text = "Searching for duplicate images within " + searchingPath;
-                        stats.Text += "\n\nTotal Images Found: " + image.Count;
+                        stats.Text += "\n\nTotal Images Found: " + image.FileCount;
                     }));
                     Thread.Sleep(500);
                 }
@@ -81,7 +81,7 @@ namespace DupeImageFinder
         {
             stats.Text = "Searching for duplicate images within " + searchingPath;
 
-            filestxt.Text = "Total Images Found: " + image.Count;
+            filestxt.Text = "Total Images Found: " + image.FileCount;
             // Stacks the file count and then the status just above the menu link, with a 10-pixel
             // gap and then a 15-pixel gap.
             filestxt.Location = new Point(menus.Location.X, menus.Location.Y - filestxt.Height - 10);
@@ -145,8 +145,8 @@ namespace DupeImageFinder
             if (browser.ShowDialog() == DialogResult.OK)
             {
                 searchingPath = browser.SelectedPath;
-                // The search starts before the labels are laid out, so image.Count can already be
-                // read by InitiatePopUpMenu.
+                // The search starts before the labels are laid out, so image.FileCount can already
+                // be read by InitiatePopUpMenu.
                 image.StartSearch(browser.SelectedPath);
                 menus.Visible = false;
 
@@ -160,7 +160,7 @@ namespace DupeImageFinder
             MenuPositions();
 
             // The count is shown in stats, which is centred in the window below.
-            stats.Text = "Total Images Found: " + image.Count;
+            stats.Text = "Total Images Found: " + image.FileCount;
             filestxt.Text = null;
             menus.Visible = false;
             progTxt.Visible = false;

@@ -61,7 +61,7 @@ namespace DupeImageFinder.Tests
         }
 
         [Fact]
-        public void EndScreenCountsGroupsAndOffersReviewOnlyWithDuplicates()
+        public void EndScreenCountsImagesAndOffersReviewOnlyWithDuplicates()
         {
             using (TempFolder folder = new TempFolder())
             {
@@ -72,7 +72,7 @@ namespace DupeImageFinder.Tests
                     // The status refresh, every 500 ms during the search, has stopped.
                     DateTime later = DateTime.Now.AddMilliseconds(600);
                     TempFolder.PumpUntil(() => DateTime.Now > later);
-                    Assert.Equal("Total Images Found: 1", Find<Label>(window, "stats").Text);
+                    Assert.Equal("Total Images Found: 2", Find<Label>(window, "stats").Text);
                     Assert.True(Find<LinkLabel>(window, "menus").Visible);
                     Assert.Equal("Review Images", Find<LinkLabel>(window, "menus").Text);
                 }
@@ -80,7 +80,7 @@ namespace DupeImageFinder.Tests
                 File.Delete(Path.Combine(folder.Root, "one.png"));
                 using (MainWindow window = SearchFromWindow(folder.Root))
                 {
-                    Assert.Equal("Total Images Found: 0", Find<Label>(window, "stats").Text);
+                    Assert.Equal("Total Images Found: 1", Find<Label>(window, "stats").Text);
                     Assert.Equal("No duplicate images found!", Find<Label>(window, "NoDupes").Text);
                     Assert.False(Find<LinkLabel>(window, "menus").Visible);
                 }
