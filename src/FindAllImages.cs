@@ -91,7 +91,7 @@ namespace DupeImageFinder
             }
 
             // The root path reaches AsynSearch as the thread's object parameter.
-            _search = new Thread(new DelSearch(AsynSearch).Invoke);
+            _search = new Thread(AsynSearch);
             _imgFiles = new List<string>();
             _sameSizes = new Dictionary<long, List<string>>();
             _current = 0;

@@ -35,7 +35,7 @@ namespace DupeImageFinder
                 {
                     Invoke(new DelDone(DoneSearch), done);
                 }
-                catch(Exception ex){ }
+                catch (Exception) { }
                 return;
             }
             switch (done)
