@@ -172,34 +172,34 @@ namespace DupeImageFinder
 
             while (true)
             {
-                List<string> classes = null;
+                List<string> dupes = null;
 
                 lock (_lock)
                 {
                     if (_byteCheckQueue.Count > 0)
-                        classes = _byteCheckQueue.Dequeue();
+                        dupes = _byteCheckQueue.Dequeue();
                 }
 
-                if (classes == null) return;
+                if (dupes == null) return;
 
                 // Groups whose first file has a .mov extension are not compared and do not advance
                 // _current.
-                if (Path.GetExtension(classes[0]).ToLower() != ".mov")
+                if (Path.GetExtension(dupes[0]).ToLower() != ".mov")
                 {
                     BinaryReader r1 = null, r2 = null;
                     try
                     {
-                        r1 = new BinaryReader(File.OpenRead(classes[0]));
+                        r1 = new BinaryReader(File.OpenRead(dupes[0]));
                         byte[] f1 = null;
                         // Reads are taken under the shared lock, so only one worker reads a file
                         // at any moment.
                         lock (_lock)
                             f1 = r1.ReadBytes((int)r1.BaseStream.Length);
-                        for (int i = 1; i < classes.Count; i++)
+                        for (int i = 1; i < dupes.Count; i++)
                         {
                             try
                             {
-                                r2 = new BinaryReader(File.OpenRead(classes[i]));
+                                r2 = new BinaryReader(File.OpenRead(dupes[i]));
 
                                 byte[] f2 = null;
                                 lock (_lock)
@@ -210,7 +210,7 @@ namespace DupeImageFinder
                                     {
                                         // On a mismatch the path is removed from its group and
                                         // the next path takes its index.
-                                        classes.RemoveAt(i--);
+                                        dupes.RemoveAt(i--);
                                         break;
                                     }
                                 }
@@ -223,7 +223,7 @@ namespace DupeImageFinder
                                 // mismatch, and the rest of the group is still compared.
                                 if (r2 != null)
                                     r2.Close();
-                                classes.RemoveAt(i--);
+                                dupes.RemoveAt(i--);
                             }
                         }
                     }
@@ -231,7 +231,7 @@ namespace DupeImageFinder
                     {
                         // Without its reference the group cannot be shown to hold duplicates, so
                         // ClearUp drops it.
-                        classes.Clear();
+                        dupes.Clear();
                     }
                     finally
                     {
